@@ -311,9 +311,7 @@ public class UIManager : MonoBehaviour
             {
                 lastCheckTime = Time.time;
 
-                // Unlike the start menu, this uses GetKeyDown inside the 0.125 s throttle. A press
-                // that lands while the throttle is closed is not counted.
-                if (Input.GetKeyDown(KeyCode.DownArrow))
+                if (Input.GetKey(KeyCode.DownArrow))
                 {
                     ClearPage++;
                     ClearPage = ClearPage % 2;
@@ -321,7 +319,7 @@ public class UIManager : MonoBehaviour
                 }
 
 
-                if (Input.GetKeyDown(KeyCode.UpArrow))
+                if (Input.GetKey(KeyCode.UpArrow))
                 {
                     ClearPage--;
                     Debug.Log(ClearPage);
@@ -371,7 +369,7 @@ public class UIManager : MonoBehaviour
                 audioSource.Play();
             }
             //game over screen where the player presses start again or exit
-            if (Input.GetKey(KeyCode.DownArrow))
+            if (Input.GetKeyDown(KeyCode.DownArrow))
             {
                 GameOverPage++;
                 GameOverPage = GameOverPage % 2;
@@ -379,7 +377,7 @@ public class UIManager : MonoBehaviour
             }
 
 
-            if (Input.GetKey(KeyCode.UpArrow))
+            if (Input.GetKeyDown(KeyCode.UpArrow))
             {
                 GameOverPage--;
                 Debug.Log(GameOverPage);
@@ -397,8 +395,7 @@ public class UIManager : MonoBehaviour
             {
                 GameOverStartScreenBack.SetActive(true);
                 GameOverExitBack.SetActive(false);
-                // GetKey here means a Z held from gameplay confirms immediately.
-                if (Input.GetKey(KeyCode.Z))
+                if (Input.GetKeyDown(KeyCode.Z) && keyInputEnabled)
                 {
                     UIpage = 0;
                     playerCtrl.Reset();
