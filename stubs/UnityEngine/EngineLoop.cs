@@ -22,6 +22,9 @@ namespace UnityEngine
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         internal static double time;
 
+        /// <summary>
+        /// The frames begun: during a frame its number from 1, between frames the last one's.
+        /// </summary>
         public static int frameCount { get; private set; }
 
         /// <summary>
@@ -55,7 +58,7 @@ namespace UnityEngine
             if (quit) return false;
             previousKeys = keys;
             keys = new HashSet<KeyCode>(held);
-            time = frameCount * (double)FrameTime;
+            time = frameCount++ * (double)FrameTime;
 
             Send("FixedUpdate");
             Physics();
@@ -71,8 +74,6 @@ namespace UnityEngine
             }
             destroyQueue.Clear();
             objects.RemoveAll(o => o.destroyed);
-
-            frameCount++;
             return !quit;
         }
 
