@@ -4,29 +4,147 @@ using static Play;
 
 public class MenuTests
 {
+    static string Highlight(UIManager ui) => Active(ui.ColorStart, ui.ColorStory, ui.ColorManual, ui.ColorCredit, ui.ColorExit);
+
+    static string Difficulty(UIManager ui) => Active(ui.EasyBack, ui.NormalBack, ui.HardBack, ui.UltimateBack);
+
     [Fact]
-    public void WinScreenStepsOncePerHeldThrottleAndQuitsOnExit()
+    public void StartMenuWrapsBothWaysStepsWhileHeldAndXJumpsToExit()
+    {
+        UIManager ui = New().uiManager;
+        Assert.Equal("ColorStart", Highlight(ui));
+        Assert.Equal("clip1", ui.GetComponent<AudioSource>().playing.name);
+
+        Step(KeyCode.UpArrow);
+        Assert.Equal("ColorExit", Highlight(ui));
+        Step(KeyCode.DownArrow);
+        Assert.Equal("ColorStart", Highlight(ui));
+        Frames(14, KeyCode.DownArrow);
+        Assert.Equal("ColorManual", Highlight(ui));
+        Tap(KeyCode.X);
+        Assert.Equal("ColorExit", Highlight(ui));
+    }
+
+    [Fact]
+    public void StoryManualAndCreditsOpenOnZAndCloseOnX()
+    {
+        UIManager ui = New().uiManager;
+        foreach (GameObject page in new[] { ui.StoryUI, ui.ManualUI, ui.CreditUI })
+        {
+            Step(KeyCode.DownArrow);
+            Tap(KeyCode.Z);
+            Assert.True(page.activeSelf);
+            Assert.False(ui.StartUI.activeSelf);
+            Tap(KeyCode.X);
+            Assert.True(ui.StartUI.activeSelf);
+            Assert.False(page.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void ExitEscapeAndGameOverExitQuit()
+    {
+        New();
+        Tap(KeyCode.X);
+        Tap(KeyCode.Z);
+        Assert.True(EngineLoop.quit);
+
+        New();
+        StartGame();
+        Tap(KeyCode.Escape);
+        Assert.True(EngineLoop.quit);
+
+        UIManager ui = New().uiManager;
+        StartGame();
+        FireUntil(ui.GameOverUI, 2000);
+        Tap(KeyCode.DownArrow);
+        Assert.False(EngineLoop.quit);
+        Tap(KeyCode.Z);
+        Assert.True(EngineLoop.quit);
+    }
+
+    [Fact]
+    public void DifficultyMenuWrapsTurnsItsBacksAndStartsTheChosenGame()
+    {
+        Scene scene = New();
+        UIManager ui = scene.uiManager;
+        Tap(KeyCode.Z);
+        Assert.True(ui.DifficultyUI.activeSelf);
+        Assert.Equal("NormalBack", Difficulty(ui));
+        Step(KeyCode.RightArrow);
+        Step(KeyCode.DownArrow);
+        Assert.Equal("UltimateBack", Difficulty(ui));
+        Step(KeyCode.DownArrow);
+        Assert.Equal("EasyBack", Difficulty(ui));
+        Step(KeyCode.LeftArrow);
+        Assert.Equal("UltimateBack", Difficulty(ui));
+        Step(KeyCode.UpArrow);
+        Vector3 turned = ui.HardBack.transform.up;
+        Frames(1);
+        Assert.NotEqual(turned, ui.HardBack.transform.up);
+
+        Tap(KeyCode.X);
+        Assert.True(ui.StartUI.activeSelf);
+        StartGame(-2);
+        Assert.True(ui.GameUI.activeSelf && ui.Player.activeSelf && ui.Enemy.activeSelf);
+        Assert.Equal("clip2", ui.GetComponent<AudioSource>().playing.name);
+        Bomb(160);
+        Assert.Equal(32, Get<int>(scene.enemy, "bulletCount"));
+        Assert.NotEqual(0, Count("AtItem_l", "AtItem_m", "AtItem_s"));
+    }
+
+    [Fact]
+    public void ZOpensNoMorePagesForThePauseAfterAPageChange()
+    {
+        UIManager ui = New().uiManager;
+        Frames(1, KeyCode.Z);
+        Assert.True(ui.DifficultyUI.activeSelf);
+        Frames(5);
+        Tap(KeyCode.Z);
+        Assert.True(ui.DifficultyUI.activeSelf);
+        Frames(10);
+        Tap(KeyCode.Z);
+        Assert.True(ui.GameUI.activeSelf);
+    }
+
+    [Fact]
+    public void WinScreenStepsOncePerHeldThrottleAndStartScreenResetsTheGame()
     {
         Scene scene = New(s => s.enemy.StartHP = 2);
         UIManager ui = scene.uiManager;
         StartGame();
-        FireUntil(ui.ClearUI, 1000, true);
+        Spawn(scene.uiManager.itemGenerator.items[0], scene.player.transform.position);
+        Spawn(BulletPrefab("n"), scene.player.transform.position);
+        Tap(KeyCode.Z);
+        Frames(3, KeyCode.LeftArrow);
+        Assert.Equal(Color.green, scene.attributeUI.normalBulletIcon.color);
+        Assert.Equal("FFFFFE", Drawn(scene.heartUI));
+        Bomb(1000, ui.ClearUI);
         Frames(20);
         Assert.Equal("StartScreenBack", Active(ui.StartScreenBack, ui.ExitBack));
+        Assert.Equal("clip3", ui.GetComponent<AudioSource>().playing.name);
 
         Step(KeyCode.DownArrow);
         Assert.Equal("ExitBack", Active(ui.StartScreenBack, ui.ExitBack));
         Frames(1);
         Step(KeyCode.DownArrow);
         Assert.Equal("StartScreenBack", Active(ui.StartScreenBack, ui.ExitBack));
-        Step(KeyCode.UpArrow);
-        Assert.Equal("ExitBack", Active(ui.StartScreenBack, ui.ExitBack));
         Tap(KeyCode.Z);
-        Assert.True(EngineLoop.quit);
+        Assert.True(ui.StartUI.activeSelf);
+        Assert.Equal(new Vector3(-2.3f, -4f, 0), scene.player.transform.position);
+        Assert.Equal((12, 0), (Get<int>(scene.player, "hp"), Get<int>(scene.player, "BulletAttribute")));
+        Assert.Equal((2f, 0, false), (scene.enemy.Hp, Get<int>(scene.enemy, "attribute"), Get<bool>(scene.enemy, "canShoot")));
+        Assert.Equal(Color.white, scene.attributeUI.normalBulletIcon.color);
+        Assert.Equal("FFFFFF", Drawn(scene.heartUI));
+
+        StartGame();
+        Frames(160);
+        Assert.True(ui.GameUI.activeSelf);
+        Assert.NotEqual(0, EnemyBullets);
     }
 
     [Fact]
-    public void GameOverScreenTakesOneStepPerPressAndANewZ()
+    public void GameOverScreenTakesOneStepPerPressAndANewZResetsTheGame()
     {
         Scene scene = New();
         UIManager ui = scene.uiManager;
@@ -34,12 +152,15 @@ public class MenuTests
         FireUntil(ui.GameOverUI, 2000);
         Frames(30, KeyCode.Z);
         Assert.True(ui.GameOverUI.activeSelf);
+        Assert.Equal("GameOverStartScreenBack", Active(ui.GameOverStartScreenBack, ui.GameOverExitBack));
 
         Frames(3, KeyCode.DownArrow);
         Assert.Equal("GameOverExitBack", Active(ui.GameOverStartScreenBack, ui.GameOverExitBack));
         Tap(KeyCode.UpArrow);
         Tap(KeyCode.Z);
-        Frames(1);
         Assert.True(ui.StartUI.activeSelf);
+        Assert.Equal("FFFFFF", Drawn(scene.heartUI));
+        Assert.Equal(12, Get<int>(scene.player, "hp"));
+        Assert.Equal(scene.enemy.StartHP, scene.enemy.Hp);
     }
 }

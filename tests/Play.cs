@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 // The scripts share one engine world, so the tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -66,6 +67,24 @@ static class Play
             EngineLoop.Frame(bombing && i % 2 == 0 ? new[] { KeyCode.Z, KeyCode.G } : new[] { KeyCode.Z });
         }
     }
+
+    /// <summary>
+    /// Taps G every other frame, so the player lives on, until the object shows if one is given.
+    /// </summary>
+    public static void Bomb(int frames, GameObject shown = null)
+    {
+        for (int i = 0; i < frames && !(shown?.activeSelf ?? false); i++)
+        {
+            EngineLoop.Frame(i % 2 == 0 ? new[] { KeyCode.G } : new KeyCode[0]);
+        }
+    }
+
+    public static GameObject Spawn(GameObject prefab, Vector3 position) => Object.Instantiate(prefab, position, Quaternion.identity);
+
+    /// <summary>
+    /// The boss's bullet prefab for n, l, m or s.
+    /// </summary>
+    public static GameObject BulletPrefab(string kind) => Get<GameObject>(scene.enemy, "bulletPrefab_" + kind);
 
     public static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
 
