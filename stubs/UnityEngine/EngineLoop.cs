@@ -85,7 +85,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
             {
-                if (behaviour.started || !behaviour.gameObject.activeInHierarchy) continue;
+                if (!behaviour.gameObject.activeInHierarchy) continue;
                 behaviour.started = true;
                 behaviour.Send("Start");
             }
