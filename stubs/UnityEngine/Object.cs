@@ -37,11 +37,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys a GameObject and its children at the end of the frame.
+        /// Destroys a GameObject and its children at the end of the frame; the scripts pass no other.
         /// </summary>
         public static void Destroy(Object obj)
         {
-            if (!(obj is null)) EngineLoop.destroyQueue.Add(Owner(obj));
+            if (obj is GameObject gameObject) EngineLoop.destroyQueue.Add(gameObject);
         }
 
         static GameObject Owner(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
