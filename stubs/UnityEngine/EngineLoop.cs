@@ -83,20 +83,17 @@ namespace UnityEngine
         /// </summary>
         static void Send(string message)
         {
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>().Where(b => !b.started).ToList())
             {
                 if (!behaviour.gameObject.activeInHierarchy) continue;
                 behaviour.started = true;
                 behaviour.Send("Start");
             }
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>().ToList())
             {
                 if (behaviour.started && behaviour.gameObject.activeInHierarchy) behaviour.Send(message);
             }
         }
-
-        static List<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         static IEnumerable<T> Active<T>() where T : Component =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>());
