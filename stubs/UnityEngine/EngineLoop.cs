@@ -201,7 +201,7 @@ namespace UnityEngine
         {
             if (axisName == "Horizontal") return (GetKey(KeyCode.RightArrow) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) ? 1 : 0);
             if (axisName == "Vertical") return (GetKey(KeyCode.UpArrow) ? 1 : 0) - (GetKey(KeyCode.DownArrow) ? 1 : 0);
-            throw new ArgumentException($"Input Axis {axisName} is not setup.");
+            throw new ArgumentException($"No input axis named '{axisName}': only Horizontal and Vertical are read.");
         }
     }
 
