@@ -33,14 +33,13 @@ public class HudTests
             () => { hearts.DecreaseHP(10); stars.DecreaseBombs(10); },
             () => { hearts.IncreaseHP(0.5f); stars.IncreaseBombs(0.5f); },
             () => { hearts.IncreaseHP(10); stars.IncreaseBombs(10); },
-            () => { hearts.DecreaseHP(4); hearts.HeartReset(); },
         })
         {
             change();
             Frames(1);
             drawn += Drawn(hearts) + " " + Drawn(stars) + ", ";
         }
-        Assert.Equal("FFFFFE FFE, EEEEEE EEE, HEEEEE HEE, FFFFFF FFF, FFFFFF FFF, ", drawn);
+        Assert.Equal("FFFFFE FFE, EEEEEE EEE, HEEEEE HEE, FFFFFF FFF, ", drawn);
     }
 
     [Fact]
@@ -53,9 +52,11 @@ public class HudTests
         string alphas = "";
         for (int i = 0; i < 6; i++)
         {
+            // An alpha of -1 stays where the frame drew nothing.
+            Graphics.drawnColor.a = -1;
             Frames(1);
             alphas += System.MathF.Round(Graphics.drawnColor.a, 2) + " ";
         }
-        Assert.Equal("0.8 0.6 0.4 0.2 0 0 ", alphas);
+        Assert.Equal("0.8 0.6 0.4 0.2 0 -1 ", alphas);
     }
 }

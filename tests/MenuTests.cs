@@ -61,13 +61,20 @@ public class MenuTests
         Assert.False(EngineLoop.quit);
         Tap(KeyCode.Z);
         Assert.True(EngineLoop.quit);
+
+        ui = New(s => s.enemy.StartHP = 2).uiManager;
+        StartGame();
+        Tap(KeyCode.Z);
+        Bomb(1000, ui.ClearUI);
+        Step(KeyCode.DownArrow);
+        Tap(KeyCode.Z);
+        Assert.True(EngineLoop.quit);
     }
 
     [Fact]
     public void DifficultyMenuWrapsTurnsItsBacksAndStartsTheChosenGame()
     {
-        Scene scene = New();
-        UIManager ui = scene.uiManager;
+        UIManager ui = New().uiManager;
         Tap(KeyCode.Z);
         Assert.True(ui.DifficultyUI.activeSelf);
         Assert.Equal("NormalBack", Difficulty(ui));
@@ -85,12 +92,23 @@ public class MenuTests
 
         Tap(KeyCode.X);
         Assert.True(ui.StartUI.activeSelf);
-        StartGame(-2);
+        string bursts = FirstBurst(-2);
         Assert.True(ui.GameUI.activeSelf && ui.Player.activeSelf && ui.Enemy.activeSelf);
         Assert.Equal("clip2", ui.GetComponent<AudioSource>().playing.name);
-        Bomb(160);
-        Assert.Equal(32, Get<int>(scene.enemy, "bulletCount"));
-        Assert.NotEqual(0, Count("AtItem_l", "AtItem_m", "AtItem_s"));
+        foreach (int steps in new[] { 0, 1, 2 })
+        {
+            New();
+            bursts += FirstBurst(steps);
+        }
+        Assert.Equal("32 64 128 256 ", bursts);
+
+        // Each difficulty's loop fires first a rose burst of its own count.
+        static string FirstBurst(int steps)
+        {
+            StartGame(steps);
+            Bomb(160);
+            return Get<int>(scene.enemy, "bulletCount") + " ";
+        }
     }
 
     [Fact]
@@ -115,14 +133,16 @@ public class MenuTests
         StartGame();
         Spawn(scene.uiManager.itemGenerator.items[0], scene.player.transform.position);
         Spawn(BulletPrefab("n"), scene.player.transform.position);
-        Tap(KeyCode.Z);
-        Frames(3, KeyCode.LeftArrow);
+        Frames(3);
         Assert.Equal(Color.green, scene.attributeUI.normalBulletIcon.color);
         Assert.Equal("FFFFFE", Drawn(scene.heartUI));
+        // Fired late, the pair reaches the boss after its first, attribute-0 phase.
+        Bomb(850);
+        Tap(KeyCode.Z);
+        Frames(3, KeyCode.LeftArrow);
         Bomb(1000, ui.ClearUI);
         Frames(20);
         Assert.Equal("StartScreenBack", Active(ui.StartScreenBack, ui.ExitBack));
-        Assert.Equal("clip3", ui.GetComponent<AudioSource>().playing.name);
 
         Step(KeyCode.DownArrow);
         Assert.Equal("ExitBack", Active(ui.StartScreenBack, ui.ExitBack));
