@@ -63,7 +63,7 @@ public class UIManager : MonoBehaviour
 
     /// <summary>
     /// Shared by the start, win and difficulty menus. Moving the cursor on one page therefore also
-    /// delays the next step on another.
+    /// delays the next step of a held arrow on another.
     /// </summary>
     private float lastCheckTime = 0;
 
@@ -123,9 +123,9 @@ public class UIManager : MonoBehaviour
             }
             
 
-            // Moves the cursor at most once per 0.125 s, so a held arrow steps about 8 times a
-            // second instead of once per frame.
-            if (Time.time - lastCheckTime > 0.125f)
+            // A new press moves the cursor at once; a held arrow then steps once per 0.125 s, about 8
+            // times a second instead of once per frame.
+            if (Time.time - lastCheckTime > 0.125f || Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.UpArrow))
             {
                 lastCheckTime = Time.time;
 
@@ -307,7 +307,7 @@ public class UIManager : MonoBehaviour
 
 
 
-            if (Time.time - lastCheckTime > 0.125f)
+            if (Time.time - lastCheckTime > 0.125f || Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.UpArrow))
             {
                 lastCheckTime = Time.time;
 
@@ -476,7 +476,8 @@ public class UIManager : MonoBehaviour
 
 
 
-            if (Time.time - lastCheckTime > 0.125f)
+            if (Time.time - lastCheckTime > 0.125f || Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.RightArrow)
+                || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.LeftArrow))
             {
                 lastCheckTime = Time.time;
 

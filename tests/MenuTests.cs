@@ -23,6 +23,10 @@ public class MenuTests
         Assert.Equal("ColorManual", Highlight(ui));
         Tap(KeyCode.X);
         Assert.Equal("ColorExit", Highlight(ui));
+        // A new press steps at once, between the held key's steps.
+        Tap(KeyCode.DownArrow);
+        Tap(KeyCode.DownArrow);
+        Assert.Equal("ColorStory", Highlight(ui));
     }
 
     [Fact]
@@ -85,7 +89,10 @@ public class MenuTests
         Assert.Equal("EasyBack", Difficulty(ui));
         Step(KeyCode.LeftArrow);
         Assert.Equal("UltimateBack", Difficulty(ui));
-        Step(KeyCode.UpArrow);
+        Tap(KeyCode.RightArrow);
+        Tap(KeyCode.RightArrow);
+        Tap(KeyCode.RightArrow);
+        Assert.Equal("HardBack", Difficulty(ui));
         Vector3 turned = ui.HardBack.transform.up;
         Frames(1);
         Assert.NotEqual(turned, ui.HardBack.transform.up);
@@ -148,6 +155,10 @@ public class MenuTests
         Assert.Equal("ExitBack", Active(ui.StartScreenBack, ui.ExitBack));
         Frames(1);
         Step(KeyCode.DownArrow);
+        Assert.Equal("StartScreenBack", Active(ui.StartScreenBack, ui.ExitBack));
+        Tap(KeyCode.UpArrow);
+        Assert.Equal("ExitBack", Active(ui.StartScreenBack, ui.ExitBack));
+        Tap(KeyCode.DownArrow);
         Assert.Equal("StartScreenBack", Active(ui.StartScreenBack, ui.ExitBack));
         Tap(KeyCode.Z);
         Assert.True(ui.StartUI.activeSelf);
