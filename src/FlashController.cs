@@ -9,7 +9,7 @@ public class FlashController : MonoBehaviour
 {
     private IEnumerator FlashCoroutine(Rect rect, float duration)
     {
-        // A new texture and material are created on each flash and never destroyed.
+        // A new texture and material are created on each flash and destroyed when it ends.
         Texture2D whiteTexture = new Texture2D(1, 1);
         whiteTexture.SetPixel(0, 0, Color.white);
         whiteTexture.Apply();
@@ -21,12 +21,18 @@ public class FlashController : MonoBehaviour
         {
             float alpha = Mathf.Lerp(1f, 0f, elapsedTime / duration); // Flashの色を決める
             material.SetColor("_Color", new Color(1f, 1f, 1f, alpha));
-            // Graphics.DrawTexture only draws correctly during OnGUI or a repaint; called from a
-            // coroutine it may not show.
+            // Outside OnGUI, Graphics.DrawTexture shows only after the frame is rendered, with the
+            // pixel matrix loaded.
+            yield return new WaitForEndOfFrame();
+            GL.PushMatrix();
+            GL.LoadPixelMatrix();
             Graphics.DrawTexture(rect, whiteTexture, material);
+            GL.PopMatrix();
             elapsedTime += Time.deltaTime;
             yield return null;
         }
+        Destroy(whiteTexture);
+        Destroy(material);
     }
 
     public void Flash(Rect rect, float duration)

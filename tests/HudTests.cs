@@ -48,6 +48,7 @@ public class HudTests
         Scene scene = New();
         StartGame();
         scene.player.GetComponent<FlashController>().Flash(new Rect(10, 20, 300, 200), 0.1f);
+        Frames(1);
         Assert.Equal((new Rect(10, 20, 300, 200), new Color(1, 1, 1, 1)), (Graphics.drawnRect, Graphics.drawnColor));
         string alphas = "";
         for (int i = 0; i < 6; i++)

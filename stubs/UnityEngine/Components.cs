@@ -78,16 +78,36 @@ namespace UnityEngine
     public static class Graphics
     {
         /// <summary>
-        /// What the last DrawTexture drew: where, and in what colour.
+        /// What the last DrawTexture that showed drew: where, and in what colour.
         /// </summary>
         public static Rect drawnRect;
         public static Color drawnColor;
 
+        /// <summary>
+        /// Shows only when drawn after the frame is rendered, in the pixel matrix; drawn before, the
+        /// frame's render covers it.
+        /// </summary>
         public static void DrawTexture(Rect screenRect, Texture texture, Material material)
         {
+            if (!EngineLoop.endOfFrame || !GL.pixelMatrix) return;
             drawnRect = screenRect;
             drawnColor = material.color;
         }
+    }
+
+    /// <summary>
+    /// Keeps only whether the pixel matrix is loaded.
+    /// </summary>
+    public static class GL
+    {
+        internal static bool pixelMatrix;
+        static readonly Stack<bool> saved = new Stack<bool>();
+
+        public static void PushMatrix() => saved.Push(pixelMatrix);
+
+        public static void PopMatrix() => pixelMatrix = saved.Pop();
+
+        public static void LoadPixelMatrix() => pixelMatrix = true;
     }
 
     public class AudioClip : Object

@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static HashSet<KeyCode> previousKeys = new HashSet<KeyCode>();
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         internal static double time;
+        internal static bool endOfFrame;
 
         /// <summary>
         /// The frames begun: during a frame its number from 1, between frames the last one's.
@@ -51,7 +52,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame with these keys held: Start for new behaviours, FixedUpdate and the physics
-        /// step, Update, the coroutines, then the destroys. False once the game has quit.
+        /// step, Update, the coroutines, the destroys, then the coroutines waiting for the frame's end,
+        /// after it is rendered. False once the game has quit.
         /// </summary>
         public static bool Frame(params KeyCode[] held)
         {
@@ -67,13 +69,19 @@ namespace UnityEngine
             {
                 if (!coroutine.stopped && coroutine.Due) coroutine.Step();
             }
-            coroutines.RemoveAll(c => c.stopped);
             foreach (GameObject gameObject in destroyQueue.ToArray())
             {
                 DestroyNow(gameObject);
             }
             destroyQueue.Clear();
             objects.RemoveAll(o => o.destroyed);
+            endOfFrame = true;
+            foreach (Coroutine coroutine in coroutines.Where(c => c.atEndOfFrame).ToList())
+            {
+                if (!coroutine.stopped) coroutine.Step();
+            }
+            endOfFrame = false;
+            coroutines.RemoveAll(c => c.stopped);
             return !quit;
         }
 

@@ -37,11 +37,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys a GameObject and its children at the end of the frame; the scripts pass no other.
+        /// Destroys a GameObject and its children at the end of the frame, a texture or material at
+        /// once.
         /// </summary>
         public static void Destroy(Object obj)
         {
             if (obj is GameObject gameObject) EngineLoop.destroyQueue.Add(gameObject);
+            else obj.destroyed = true;
         }
 
         static GameObject Owner(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
