@@ -130,8 +130,6 @@ public class enemy : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)
     {
-        // currenthp is never read after this assignment.
-        float currenthp = hp;
         //判定
         if (other.gameObject.tag == "PlayerBullet")
         {
