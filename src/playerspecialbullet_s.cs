@@ -25,21 +25,21 @@ public class playerspecialbullet_s : MonoBehaviour
             searchTime = 0f;
         }
 
-        Vector3 targetPosition;
+        Vector3 targetDirection;
 
         //発射した後にエネミーが死ぬと真上に飛ぶ
         if (nearObj == null)
         {
             // With no target, or once the target is destroyed, the shot flies straight up.
-            targetPosition = Vector3.up;
+            targetDirection = Vector3.up;
         }
         else
         {
-            targetPosition = (nearObj.transform.position - transform.position).normalized;
+            targetDirection = (nearObj.transform.position - transform.position).normalized;
         }
 
         // The shot's up axis is turned toward the target, so the move below goes that way.
-        transform.rotation = Quaternion.FromToRotation(Vector3.up, targetPosition);
+        transform.rotation = Quaternion.FromToRotation(Vector3.up, targetDirection);
 
         Vector3 move = gameObject.transform.up * bulletspeed;
 
